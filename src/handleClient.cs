@@ -91,7 +91,7 @@ namespace WindowsFormsApplication1
                  try
                  {
                     requestCount++;
-                    int readByte = networkStream.Read(bytesFrom, 0, clientSocket.ReceiveBufferSize);
+                    int readByte = networkStream.Read(bytesFrom, 0, bytesFrom.Length);
 
                     if (!networkStream.DataAvailable && readByte == 0)
                     {

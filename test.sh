@@ -1,0 +1,6 @@
+#!/bin/bash
+# Builds the serial stand-in (stubs/ptyline.c) and runs all tests with it preloaded.
+set -e
+cd "$(dirname "$0")"
+gcc -shared -fPIC -o stubs/ptyline.so stubs/ptyline.c -ldl
+LD_PRELOAD="$PWD/stubs/ptyline.so" xvfb-run -a dotnet test tests
