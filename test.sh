@@ -1,5 +1,4 @@
 #!/bin/bash
-# Builds the serial stand-in (stubs/ptyline.c) and runs all tests with it preloaded.
 set -e
 cd "$(dirname "$0")"
 gcc -shared -fPIC -o stubs/ptyline.so stubs/ptyline.c -ldl

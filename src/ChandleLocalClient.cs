@@ -36,8 +36,11 @@ namespace WindowsFormsApplication1
                 readingIsAcitve = true;
                 if (isActivated)
                 {
-                    string dataFromRead = m_serialPort.ReadLine();
-                    parent.clientDataAnalyzing(clName, dataFromRead);
+                    while (m_serialPort.BytesToRead > 0)
+                    {
+                        string dataFromRead = m_serialPort.ReadLine();
+                        parent.clientDataAnalyzing(clName, dataFromRead);
+                    }
                 }
                 else
                 {
@@ -53,6 +56,7 @@ namespace WindowsFormsApplication1
             }
             catch (Exception)
             {
+                readingIsAcitve = false;
             }
         }
         public override string getName()

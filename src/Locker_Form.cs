@@ -60,6 +60,7 @@ namespace WindowsFormsApplication1
             {
                 TcpListener listener = new TcpListener(IPAddress.Any, int.Parse(textBoxPort.Text));
                 listener.Start();
+                if (serverSocket != null) serverSocket.Stop();
                 serverSocket = listener;
                 addTextLog(" >> Server started on port " + textBoxPort.Text);
                 new Thread(acceptClients) { IsBackground = true }.Start(listener);

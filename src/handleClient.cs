@@ -16,7 +16,7 @@ namespace WindowsFormsApplication1
         private string clientNameForDisplay;
         private Thread ctThread;
         private Locker_Form parent = null;
-        public static List<char> rxBuffer = new List<char>();
+        public List<char> rxBuffer = new List<char>();
 
         //----------------------------------------------------------------
         // interface functions

@@ -58,12 +58,14 @@ public class LockerFormTests : IDisposable
     public void LinesSplitAcrossReadsAreAnalyzedWhole()
     {
         NetworkStream peer = Connect(18881).GetStream();
-        Connect(18881);
         peer.Write(Encoding.ASCII.GetBytes("OPEN 1\r\nSTA"), 0, 11);
+        Thread.Sleep(200);
+        Connect(18881).Client.Send(Encoding.ASCII.GetBytes("X\r\n"));
         Thread.Sleep(200);
         peer.Write(Encoding.ASCII.GetBytes("TUS\r\n"), 0, 5);
         Assert.True(WaitFor(() => form.textBoxLog.Text.Contains("STATUS")));
-        Assert.Equal(new[] { " >> Data from client(Client1): OPEN 1", " >> Data from client(Client1): STATUS" },
+        Assert.Equal(new[] { " >> Data from client(Client1): OPEN 1", " >> Data from client(Client2): X",
+            " >> Data from client(Client1): STATUS" },
             form.textBoxLog.Lines.Where(l => l.StartsWith(" >> Data")));
     }
 
@@ -110,16 +112,17 @@ public class LockerFormTests : IDisposable
         form.comboBoxComPort.Text = a;
         form.buttonOpenCom.PerformClick();
         Assert.Equal(a, form.listBoxClients.Items[0]);
+        device.Write("DOOR 2 OPEN\r\nDOOR 3\r\n");
         form.textBoxCommand.Text = "OPEN 2";
         ClickOnFirstClient(form.buttonSend);
         Assert.Equal("OPEN 2", device.ReadLine());
-        device.Write("DOOR 2 OPEN\r\n");
         // Mono never raises DataReceived: raise it as the hardware event would
         SerialPort port = (SerialPort)typeof(ChandleLocalClient).GetField("m_serialPort",
             BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.clientList[0]);
         typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance,
             null, new[] { typeof(SerialDataReceivedEventArgs) }, null).Invoke(port, new object[] { null });
         Assert.Contains(" >> Data from client(" + a + "): DOOR 2 OPEN", form.textBoxLog.Text);
+        Assert.Contains("): DOOR 3", form.textBoxLog.Text);
         ClickOnFirstClient(form.buttonDisconnect);
         Assert.False(port.IsOpen);
         Assert.Empty(form.listBoxClients.Items);
