@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     {
         private Locker_Form parent = null;
         private String clName;
-        private bool readingIsAcitve = false;
+        private bool readingIsActive = false;
         private string clientNameForDisplay;
         private SerialPort m_serialPort;
 
@@ -33,7 +33,7 @@ namespace WindowsFormsApplication1
         {
             try
             {
-                readingIsAcitve = true;
+                readingIsActive = true;
                 if (isActivated)
                 {
                     while (m_serialPort.BytesToRead > 0)
@@ -52,11 +52,11 @@ namespace WindowsFormsApplication1
                         parent.clearClientList();
                     }
                 }
-                readingIsAcitve = false;
+                readingIsActive = false;
             }
             catch (Exception)
             {
-                readingIsAcitve = false;
+                readingIsActive = false;
             }
         }
         public override string getName()
@@ -80,7 +80,7 @@ namespace WindowsFormsApplication1
             {
                 isActivated = false;
 
-                if (m_serialPort.IsOpen && readingIsAcitve == false)
+                if (m_serialPort.IsOpen && readingIsActive == false)
                 {
                     try
                     {
