@@ -74,7 +74,7 @@ namespace WindowsFormsApplication1
             clientNameForDisplay = param;
         }
 
-        public override void disconectClient()
+        public override void disconnectClient()
         {
             if (isActivated)
             {

@@ -129,7 +129,7 @@ namespace WindowsFormsApplication1
         private void buttonDisconnect_Click(object sender, EventArgs e)
         {
             handleClient client = selectedClient();
-            if (client != null) client.disconectClient();
+            if (client != null) client.disconnectClient();
         }
 
         private void buttonRename_Click(object sender, EventArgs e)
@@ -147,7 +147,7 @@ namespace WindowsFormsApplication1
             if (serverSocket != null) serverSocket.Stop();
             lock (clientList)
             {
-                foreach (handleClient client in clientList.ToArray()) client.disconectClient();
+                foreach (handleClient client in clientList.ToArray()) client.disconnectClient();
             }
         }
     }

@@ -69,7 +69,7 @@ namespace WindowsFormsApplication1
             ctThread.Start();
         }
 
-        public virtual void disconectClient()
+        public virtual void disconnectClient()
         {
             if (isActivated && clientSocket != null) 
             { 
