@@ -11,15 +11,15 @@ namespace WindowsFormsApplication1
         private string clientNameForDisplay;
         private SerialPort m_serialPort;
 
-        public void startClient(string clineName, Locker_Form _owner, SerialPort serialPort)
+        public void startClient(string clientName, Locker_Form _owner, SerialPort serialPort)
         {
             parent = _owner;
-            parent.addTextLog(" >> Client name: " + clineName + ", listener/writer started.");
+            parent.addTextLog(" >> Client name: " + clientName + ", listener/writer started.");
 
             this.isActivated = true;
 
-            clName = clineName;
-            clientNameForDisplay = clineName;
+            clName = clientName;
+            clientNameForDisplay = clientName;
             m_serialPort = serialPort;
 
             m_serialPort.NewLine = "\r\n";

@@ -53,17 +53,17 @@ namespace WindowsFormsApplication1
         //----------------------------------------------------------------
         // Client functions
 
-        public void startClient(TcpClient inClientSocket, string clineName, Locker_Form _owner)
+        public void startClient(TcpClient inClientSocket, string clientName, Locker_Form _owner)
         {
             parent = _owner;
-            parent.addTextLog(" >> Client name: " + clineName + ", new thread started.");
+            parent.addTextLog(" >> Client name: " + clientName + ", new thread started.");
 
             this.isActivated  = true;
             this.threadRunning = true;
             this.clientSocket = inClientSocket;
 
-            clName = clineName;
-            clientNameForDisplay = clineName;
+            clName = clientName;
+            clientNameForDisplay = clientName;
 
             ctThread = new Thread(doListen);
             ctThread.Start();
