@@ -113,12 +113,12 @@ namespace WindowsFormsApplication1
                             {
                                 try
                                 {
-                                    List<char> data_to_anal = rxBuffer.GetRange(0, i);
+                                    List<char> dataToAnalyze = rxBuffer.GetRange(0, i);
                                     rxBuffer.RemoveRange(0, i + 2);
                                     i = -1;
-                                    if (data_to_anal.Count > 0)
+                                    if (dataToAnalyze.Count > 0)
                                     {
-                                        String s = new string(data_to_anal.ToArray());
+                                        String s = new string(dataToAnalyze.ToArray());
                                         parent.clientDataAnalyzing(clName, s);
                                     }
                                 }
