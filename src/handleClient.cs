@@ -102,7 +102,7 @@ namespace WindowsFormsApplication1
                         break;
                     }
 
-                    dataFromClient = System.Text.Encoding.ASCII.GetString(bytesFrom, 0, readByte);
+                    dataFromClient = Encoding.ASCII.GetString(bytesFrom, 0, readByte);
                     parent.addTextLog(" >> From client(" + clName + "): " + dataFromClient);
                     rxBuffer.AddRange(dataFromClient.ToCharArray());
                     for (int i=0;i<rxBuffer.Count; i++)
